@@ -157,6 +157,7 @@ namespace InTheHand.WindowsMobile.PocketOutlook.ContextMenus
 					if (!persistent && this.ApplicationLaunchId != null)
 					{
 						Unregister(applicationLaunchId);
+						applicationLaunchId = null;
 					}
 				}
 			}
