@@ -10,7 +10,6 @@ using System.Xml.XPath;
 using System.IO;
 using DorsaVia;
 using System.Reflection;
-using InTheHand.Windows.Forms;
 using InTheHand.Win32;
 
 using OpenNETCF;
