@@ -19,7 +19,7 @@ namespace CheckList_WM
 			DH.Text = LanguageManager.GetText("Please choose your language:");
 			// Only the product matching CL_PRODUCTID_PL offers all six languages. Every other
 			// product keeps just German and English, whose buttons sit in the top row.
-			if (! CheckList_core.ConfigManager.PRODUCT_ID.Equals(CheckList_core.ConfigManager.CL_PRODUCTID_PL)){
+			if (! CheckList_core.ConfigManager.ProductID.Equals(CheckList_core.ConfigManager.prodid_PL)){
 				BTN_ES.Visible = false;
 				BTN_FR.Visible = false;
 				BTN_IT.Visible = false;

@@ -1,0 +1,51 @@
+// Stand-in for OpenNETCF's Button2 (a device button with an image from an ImageList), built on
+// the desktop Button.
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace OpenNETCF.Drawing
+{
+	public enum ContentAlignment2
+	{
+		TopLeft = ContentAlignment.TopLeft,
+		TopCenter = ContentAlignment.TopCenter,
+		TopRight = ContentAlignment.TopRight,
+		MiddleLeft = ContentAlignment.MiddleLeft,
+		MiddleCenter = ContentAlignment.MiddleCenter,
+		MiddleRight = ContentAlignment.MiddleRight,
+		BottomLeft = ContentAlignment.BottomLeft,
+		BottomCenter = ContentAlignment.BottomCenter,
+		BottomRight = ContentAlignment.BottomRight,
+	}
+}
+
+namespace OpenNETCF.Windows.Forms
+{
+	public class Button2 : Button
+	{
+		private BorderStyle borderStyle = BorderStyle.FixedSingle;
+
+		public new OpenNETCF.Drawing.ContentAlignment2 ImageAlign
+		{
+			get { return (OpenNETCF.Drawing.ContentAlignment2)base.ImageAlign; }
+			set { base.ImageAlign = (ContentAlignment)value; }
+		}
+
+		public new OpenNETCF.Drawing.ContentAlignment2 TextAlign
+		{
+			get { return (OpenNETCF.Drawing.ContentAlignment2)base.TextAlign; }
+			set { base.TextAlign = (ContentAlignment)value; }
+		}
+
+		public BorderStyle BorderStyle
+		{
+			get { return borderStyle; }
+			set
+			{
+				borderStyle = value;
+				FlatStyle = value == BorderStyle.None ? FlatStyle.Flat : FlatStyle.Standard;
+				FlatAppearance.BorderSize = value == BorderStyle.None ? 0 : 1;
+			}
+		}
+	}
+}
