@@ -23,18 +23,50 @@ namespace CheckList.Tests
 		/// <summary>Runs the action; every modal form it opens is answered and its caption kept.</summary>
 		public static List<string> Answering(DialogResult answer, Action action)
 		{
+			return Handling(f => Answer(f, answer), action);
+		}
+
+		/// <summary>A file dialog is accepted with its own button; any other box gets the answer.</summary>
+		public static void Answer(Form f, DialogResult answer)
+		{
+			Button accept = answer == DialogResult.OK ? FindButton(f, "Open", "Save") : null;
+			if (accept != null) accept.PerformClick();
+			else f.DialogResult = answer;
+		}
+
+		static Button FindButton(Control parent, params string[] texts)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				if (c is Button && Array.IndexOf(texts, c.Text) >= 0) return (Button)c;
+				Button inner = FindButton(c, texts);
+				if (inner != null) return inner;
+			}
+			return null;
+		}
+
+		public static List<string> Answering(Action action)
+		{
+			return Answering(DialogResult.OK, action);
+		}
+
+		/// <summary>Runs the action; each form it shows is handed once to handle, and its caption kept.</summary>
+		public static List<string> Handling(Action<Form> handle, Action action)
+		{
 			List<string> captions = new List<string>();
-			HashSet<Form> before = new HashSet<Form>();
-			foreach (Form f in Application.OpenForms) before.Add(f);
+			HashSet<Form> seen = new HashSet<Form>();
+			foreach (Form f in Application.OpenForms) seen.Add(f);
 			Timer timer = new Timer();
 			timer.Interval = 50;
 			timer.Tick += delegate
 			{
 				foreach (Form f in new List<Form>(OpenForms()))
-					if (!before.Contains(f) && f.Modal && f.Visible)
+					if (f.Visible && seen.Add(f))
 					{
 						captions.Add(f.Text);
-						f.DialogResult = answer;
+						// Handled from the form's own queue, so a box it opens is answered too.
+						Form form = f;
+						f.BeginInvoke(new MethodInvoker(() => handle(form)));
 					}
 			};
 			timer.Start();
@@ -43,9 +75,9 @@ namespace CheckList.Tests
 			return captions;
 		}
 
-		public static List<string> Answering(Action action)
+		public static void Click(object form, string menuItem)
 		{
-			return Answering(DialogResult.OK, action);
+			Get<MenuItem>(form, menuItem).PerformClick();
 		}
 
 		static IEnumerable<Form> OpenForms()

@@ -332,6 +332,8 @@ namespace DorsaVia.Windows.Forms.PPC
 				}
 				
 				orientation = new_orientation;
+				// The rebuild set the caption back to the designer's "AboutForm".
+				this.Text = prodname;
 				// The logo is docked to the bottom, so its width follows the page and only the
 				// 31-pixel height counts.
 				this.PB_pllogo.Size = new Size(0, 31);
