@@ -1,7 +1,5 @@
 // Stand-in for InTheHand.Win32: the device registry, handed on to Microsoft.Win32 (Mono keeps
 // it in files). Keys are opened writable, as the device's are.
-using System;
-
 namespace InTheHand.Win32
 {
 	public sealed class Registry
@@ -10,7 +8,7 @@ namespace InTheHand.Win32
 		public static readonly RegistryKey CurrentUser = new RegistryKey(Microsoft.Win32.Registry.CurrentUser);
 	}
 
-	public sealed class RegistryKey : IDisposable
+	public sealed class RegistryKey
 	{
 		private Microsoft.Win32.RegistryKey key;
 
@@ -54,11 +52,6 @@ namespace InTheHand.Win32
 		public void Close()
 		{
 			key.Close();
-		}
-
-		public void Dispose()
-		{
-			Close();
 		}
 	}
 }

@@ -135,12 +135,6 @@ namespace InTheHand.WindowsMobile.PocketOutlook
 			set { appointment.put_Start(value); }
 		}
 
-		public TimeSpan Duration
-		{
-			get { int m; appointment.get_Duration(out m); return TimeSpan.FromMinutes(m); }
-			set { appointment.put_Duration((int)value.TotalMinutes); }
-		}
-
 		public AppointmentRecurrence RecurrencePattern
 		{
 			get
@@ -164,8 +158,6 @@ namespace InTheHand.WindowsMobile.PocketOutlook
 
 	public class Contact : PimItem
 	{
-		public Contact() : this(new PimRecord(ItemType.Contact)) { }
-
 		public Contact(ItemId id) : this(Open(id, ItemType.Contact)) { }
 
 		internal Contact(PimRecord record) : base(record) { }
