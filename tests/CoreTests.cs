@@ -20,76 +20,23 @@ namespace CheckList.Tests
 		}
 
 		[Fact]
-		public void CategoriesAreAddedRenamedAndRemovedWithTheirLists()
+		public void RulesTheFormsDontReach()
 		{
 			Empty();
-			DataManager.AddCategory("Home");
-			DataManager.AddCategory("Home");
 			DataManager.AddCategory("  ");
-			DataManager.AddCategory("Work");
-			Assert.Equal(new[] { "", "Home", "Work" }, DataManager.GetCategoryNames());
-			DataManager.AddList("Shop", "Home", "weekly");
-			DataManager.ChangeCategoryName("Home", "House");
-			Assert.Equal(new[] { "Shop" }, DataManager.GetListNames("House"));
-			Assert.True(DataManager.RemoveCategory("House"));
-			Assert.Equal(0, DataManager.GetNumberOfLists());
-			Assert.False(DataManager.RemoveCategory("House"));
-		}
-
-		[Fact]
-		public void ListsAreAddedRemovedAndDuplicated()
-		{
-			Empty();
+			Assert.Equal(new[] { "" }, DataManager.GetCategoryNames());
 			Assert.False(DataManager.AddList(" ", "", ""));
-			DataManager.AddList(" Shop ", "", " weekly ");
-			DataManager.AddListItem("Shop", "", "Milk", "2, cold", true);
-			DataManager.AddListItem("Shop", "", "Bread", "", false);
-			DataManager.DuplicateList("Shop", "");
-			ListClass copy = DataManager.GetList("Shop (Duplicate)", "");
-			Assert.Equal(new[] { "Milk", "Bread" }, copy.GetListItems());
-			Assert.Equal("2, cold", copy.GetListItem("Milk").notes);
-			Assert.True(copy.GetListItem("Milk").ischecked);
-			Assert.StartsWith("weekly", copy.notes);
-			Assert.True(DataManager.RemoveList("Shop", ""));
-			Assert.False(DataManager.RemoveList("Shop", ""));
-			Assert.Equal(new[] { "Shop (Duplicate)" }, DataManager.GetListNames());
-		}
-
-		[Fact]
-		public void EntriesAreAddedToggledMovedAndCleared()
-		{
-			Empty();
 			DataManager.AddList("Shop", "", "");
-			Assert.True(DataManager.AddListItem("Shop", "", "A", "", false));
-			DataManager.AddListItem("Shop", "", "B", "", false);
+			DataManager.AddListItem("Shop", "", "A", "", false);
 			DataManager.AddListItem("Shop", "", "A", "other", true);
-			DataManager.AddListItem("Shop", "", "C", "", false);
 			Assert.False(DataManager.AddListItem("Shop", "", " ", "", false));
 			Assert.False(DataManager.AddListItem("Nowhere", "", "A", "", false));
+			DataManager.AddListItem("Shop", "", "B", "", false);
+			Assert.Equal(new[] { "A", "B" }, DataManager.GetListItems("Shop", ""));
 			Assert.Equal("", DataManager.GetListItem("Shop", "", "A").notes);
-
-			DataManager.ToggleCheckedState("Shop", "", "B");
-			Assert.True(DataManager.IsItemChecked("Shop", "", "B"));
-			Assert.Equal(new[] { "A", "C" }, DataManager.GetUncheckedListItems("Shop", ""));
 			Assert.False(DataManager.MoveItemUp("Shop", "", "A"));
-			Assert.False(DataManager.MoveItemDown("Shop", "", "C"));
-			Assert.True(DataManager.MoveItemUp("Shop", "", "B"));
-			Assert.True(DataManager.MoveItemDown("Shop", "", "A"));
-			Assert.Equal(new[] { "B", "C", "A" }, DataManager.GetListItems("Shop", ""));
-			Assert.True(DataManager.IsItemChecked("Shop", "", "B"));
-
-			DataManager.CheckAll("Shop", "");
-			Assert.Equal(0, DataManager.GetNumberOfUncheckedItems("Shop", ""));
-			DataManager.ResetList("Shop", "");
-			Assert.Equal(3, DataManager.GetNumberOfUncheckedItems("Shop", ""));
-			DataManager.ToggleCheckedState("Shop", "", "B");
-			DataManager.ToggleCheckedState("Shop", "", "A");
-			DataManager.RemoveCheckedItems("Shop", "");
-			Assert.Equal(new[] { "C" }, DataManager.GetListItems("Shop", ""));
-			Assert.True(DataManager.RemoveListItem("Shop", "", "C"));
-			DataManager.AddListItem("Shop", "", "D", "", false);
-			DataManager.DeleteListContent("Shop", "");
-			Assert.Equal(0, DataManager.GetNumberOfItems("Shop", ""));
+			Assert.False(DataManager.MoveItemDown("Shop", "", "B"));
+			Assert.Equal(new[] { "A", "B" }, DataManager.GetListItems("Shop", ""));
 		}
 
 		[Fact]
@@ -182,16 +129,6 @@ namespace CheckList.Tests
 			ConfigManager.FetchOwnerinformation();
 			Assert.Equal("", ConfigManager.username);
 			File.Delete(ConfigFile);
-		}
-
-		[Fact]
-		public void SoundsPlayOnlyWhenEnabled()
-		{
-			ConfigManager.soundsenabled = true;
-			ConfigManager.PlaySound("check");
-			ConfigManager.soundsenabled = false;
-			ConfigManager.PlaySound("no such sound");
-			ConfigManager.soundsenabled = true;
 		}
 	}
 

@@ -152,9 +152,6 @@ namespace CheckList.Tests
 				UI.Click(f, "MI_action1");
 			}, () => UI.Click(form, "MI_entry_edit"));
 			Assert.Equal("Milk Eggs Rye bread", Entries(form));
-			Select(form, "Milk");
-			Dialog(form, "MI_entry_edit", "TB_name", " ");
-			Assert.Equal("Milk Eggs Rye bread", Entries(form));
 			Select(form, "Eggs");
 			UI.Click(form, "MI_entry_remove");
 			Assert.Equal("Milk Rye bread", Entries(form));

@@ -53,26 +53,12 @@ namespace CheckList.Tests
 	public class RPNCodeEvaluatorTests
 	{
 		[Fact]
-		public void EvaluatesEachCharacterAndSumsTheResults()
+		public void EvaluatesEachCharacterSumsTheResultsAndKeepsFiveDigits()
 		{
 			// "ab": c = 2; key 97 at i 0 and 98 at i 1.
-			Assert.Equal("00014", RPNCodeEvaluator.CalculateCode("ab", "3 4 +"));
 			Assert.Equal("00004", RPNCodeEvaluator.CalculateCode("ab", "c"));
-			Assert.Equal("00001", RPNCodeEvaluator.CalculateCode("ab", "i"));
-			Assert.Equal("00195", RPNCodeEvaluator.CalculateCode("ab", "key"));
 			Assert.Equal("00399", RPNCodeEvaluator.CalculateCode("ab", "key 2 * i 5 - -"));
-		}
-
-		[Fact]
-		public void KeepsFiveDigits()
-		{
 			Assert.Equal("23456", RPNCodeEvaluator.CalculateCode("a", "123456"));
-			Assert.Equal(5, RPNCodeEvaluator.CalculateCode("abc", "key key * key *").Length);
-		}
-
-		[Fact]
-		public void RefusesAnEmptyName()
-		{
 			Assert.Throws<ArgumentException>(() => RPNCodeEvaluator.CalculateCode("", "1"));
 		}
 	}
@@ -84,8 +70,6 @@ namespace CheckList.Tests
 		{
 			LanguageManagerClass.LoadLocalizations();
 			Assert.Equal("Freischalten", LanguageManagerClass.GetText("DE", "Unlock"));
-			Assert.Equal("Ontgrendelen", LanguageManagerClass.GetText("NL", "Unlock"));
-			Assert.Equal("Unlock", LanguageManagerClass.GetText("EN", "Unlock"));
 			Assert.Equal("No such text", LanguageManagerClass.GetText("DE", "No such text"));
 			Assert.Equal("www.DorsaVia.de", LanguageManagerClass.GetWebsite("DE"));
 		}

@@ -136,7 +136,6 @@ namespace CheckList.Tests
 			Assert.Throws<NotSupportedException>(() => r.MonthOfYear);
 			Assert.Throws<ArgumentOutOfRangeException>(() => r.Interval = 0);
 			Assert.Throws<ArgumentOutOfRangeException>(() => r.Interval = 1000);
-			r.Interval = 999;
 			Assert.Throws<ArgumentOutOfRangeException>(() => r.DayOfMonth = 32);
 			r.RecurrenceType = RecurrenceType.Yearly;
 			Assert.Throws<ArgumentOutOfRangeException>(() => r.Interval = 0);

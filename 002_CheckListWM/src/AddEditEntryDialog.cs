@@ -181,12 +181,6 @@ namespace CheckList_WM
             // Edit mode changes the stored item in place. Add mode creates a new item.
             if (myentry.Length > 0)
             {
-                // As in the list dialog, a blank name leaves the entry unchanged.
-                if (TB_name.Text.Trim().Length == 0)
-                {
-                    Close();
-                    return;
-                }
                 DataManager.GetListItem(mylist, mycat, myentry).ischecked = ischecked_checkbox.Checked;
                 DataManager.GetListItem(mylist, mycat, myentry).notes = TB_desc.Text.Trim();
                 // The name is changed last because each lookup above uses the old name in myentry.

@@ -17,7 +17,7 @@ namespace CheckList_WM
 			// Translated once while the form is built, in whatever language LanguageManager holds
 			// before any choice is made.
 			DH.Text = LanguageManager.GetText("Please choose your language:");
-			// Only the product matching CL_PRODUCTID_PL offers all six languages. Every other
+			// Only the product matching prodid_PL offers all six languages. Every other
 			// product keeps just German and English, whose buttons sit in the top row.
 			if (! CheckList_core.ConfigManager.ProductID.Equals(CheckList_core.ConfigManager.prodid_PL)){
 				BTN_ES.Visible = false;
