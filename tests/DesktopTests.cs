@@ -79,6 +79,25 @@ namespace CheckList.Tests
 		}
 
 		[Fact]
+		public void EditsActOnTheNodeShownAsChosen()
+		{
+			Connect("'DorsaVia CheckList','0','0'", "'LIST','Packing','',''", "'LIST','Tools','',''");
+			DataManagerClass.LoadAllData();
+			MainForm form = new MainForm();
+			form.Show();
+			TreeView tree = UI.Get<TreeView>(form, "TV_lists");
+			tree.SelectedNode = tree.Nodes[0].Nodes[0];
+			foreach (string entry in new[] { "Tent", "Stove" })
+			{
+				UI.Get<TextBox>(form, "TB_name").Text = entry;
+				UI.Click(form, "MI_entry_add");
+				Assert.Same(tree.Nodes[0].Nodes[0], tree.SelectedNode);
+			}
+			Assert.Equal(new[] { "Tent", "Stove" }, DataManagerClass.GetListItems("Packing", ""));
+			form.Close();
+		}
+
+		[Fact]
 		public void WithoutTheDeviceOrWithAWrongFileTheUserIsTold()
 		{
 			Connect("'Other program','1'");

@@ -240,9 +240,11 @@ namespace DorsaVia.Products.CheckList.PC {
 
 		/// <summary>
 		/// Refills the tree from the data: categories (the empty one holds the lists without a
-		/// category), their lists and the lists' entries with their checked state.
+		/// category), their lists and the lists' entries with their checked state. The node with
+		/// the path chosen before is chosen again, or none when it is gone.
 		/// </summary>
 		private void RefreshTree(){
+			string chosen=TV_lists.SelectedNode == null ? null : String.Join("\n", (string[])TV_lists.SelectedNode.Tag);
 			filling=true;
 			TV_lists.BeginUpdate();
 			TV_lists.Nodes.Clear();
@@ -263,8 +265,21 @@ namespace DorsaVia.Products.CheckList.PC {
 				}
 			}
 			TV_lists.ExpandAll();
+			TV_lists.SelectedNode=Find(TV_lists.Nodes, chosen);
 			TV_lists.EndUpdate();
 			filling=false;
+		}
+
+		private static TreeNode Find(TreeNodeCollection nodes, string path){
+			foreach (TreeNode node in nodes)
+			{
+				if (String.Join("\n", (string[])node.Tag) == path)
+					return node;
+				TreeNode found=Find(node.Nodes, path);
+				if (found != null)
+					return found;
+			}
+			return null;
 		}
 
 		/// <summary>
