@@ -4,7 +4,7 @@ using InTheHand.Device;
 using InTheHand.WindowsMobile.PocketOutlook;
 using InTheHand.WindowsMobile.PocketOutlook.ContextMenus;
 using InTheHand.WindowsMobile.PocketOutlook.MessageInterception;
-using Microsoft.Win32;
+using InTheHand.Win32;
 using Xunit;
 
 namespace CheckList.Tests
@@ -15,8 +15,11 @@ namespace CheckList.Tests
 
 		static object Value(string id, string name)
 		{
-			using (RegistryKey k = Registry.LocalMachine.OpenSubKey(Base + id))
-				return k == null ? null : k.GetValue(name);
+			RegistryKey k = Registry.LocalMachine.OpenSubKey(Base + id);
+			if (k == null) return null;
+			object value = k.GetValue(name);
+			k.Close();
+			return value;
 		}
 
 		[Fact]
@@ -43,6 +46,24 @@ namespace CheckList.Tests
 			ext.Click -= handler;
 			Assert.False(MenuExtension.IsApplicationLauncherEnabled(id));
 			Assert.Equal(0, PimDatabase.ChooseContextMenuItem(ExtensibleMenu.Task, "Copy to list", task.ItemId));
+			task.Delete();
+		}
+
+		[Fact]
+		public void EnabledUnderAnIdWithCapitalsAndDisabledTheMenuItemStillClicks()
+		{
+			Task task = new OutlookSession().Tasks.Items.AddNew();
+			task.Subject = "Bread";
+			task.Update();
+			MenuExtension ext = new MenuExtension("Add to list", ExtensibleMenu.Task);
+			List<string> clicks = new List<string>();
+			ext.Click += delegate (object s, MenuExtensionEventArgs e) { clicks.Add(((Task)e.SelectedItems[0]).Subject); };
+			ext.EnableApplicationLauncher("CL", @"\Program Files\CheckList.exe");
+			Assert.Equal(1, PimDatabase.ChooseContextMenuItem(ExtensibleMenu.Task, "Add to list", task.ItemId));
+			ext.DisableApplicationLauncher();
+			Assert.Equal(1, PimDatabase.ChooseContextMenuItem(ExtensibleMenu.Task, "Add to list", task.ItemId));
+			Assert.Equal(new[] { "Bread", "Bread" }, clicks);
+			ext.Dispose();
 			task.Delete();
 		}
 

@@ -1,10 +1,11 @@
 // Stand-in for InTheHand.Win32: the device registry, handed on to Microsoft.Win32 (Mono keeps
-// it in files). Keys are opened writable, as the device's are.
+// it in files). The device's LocalMachine is the key Device\LocalMachine of the user's own
+// CurrentUser, which every user may write. Keys are opened writable, as the device's are.
 namespace InTheHand.Win32
 {
 	public sealed class Registry
 	{
-		public static readonly RegistryKey LocalMachine = new RegistryKey(Microsoft.Win32.Registry.LocalMachine);
+		public static readonly RegistryKey LocalMachine = new RegistryKey(Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Device\LocalMachine"));
 		public static readonly RegistryKey CurrentUser = new RegistryKey(Microsoft.Win32.Registry.CurrentUser);
 	}
 
@@ -42,6 +43,11 @@ namespace InTheHand.Win32
 		public object GetValue(string name)
 		{
 			return key.GetValue(name);
+		}
+
+		public string[] GetSubKeyNames()
+		{
+			return key.GetSubKeyNames();
 		}
 
 		public void DeleteSubKey(string name, bool throwOnMissingSubKey)

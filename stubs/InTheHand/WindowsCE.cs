@@ -62,13 +62,16 @@ namespace InTheHand.WindowsCE
 			return true;
 		}
 
-		/// <summary>Handles of the windows whose title starts with the prefix.</summary>
-		internal static ArrayList FindWindows(string prefix)
+		/// <summary>
+		/// Handles of the windows whose title is the given one, compared without regard to case
+		/// (whole), or starts with it.
+		/// </summary>
+		internal static ArrayList FindWindows(string title, bool whole)
 		{
 			ArrayList found = new ArrayList();
 			lock (titles)
 				foreach (DictionaryEntry e in titles)
-					if (((string)e.Value).StartsWith(prefix) && MessageWindow.Find((IntPtr)e.Key) != null)
+					if ((whole ? string.Compare((string)e.Value, title, true) == 0 : ((string)e.Value).StartsWith(title)) && MessageWindow.Find((IntPtr)e.Key) != null)
 						found.Add(e.Key);
 			return found;
 		}

@@ -32,7 +32,7 @@ namespace InTheHand.Device
 		{
 			MessageRecord message = new MessageRecord(from, body);
 			((MessagingAccount)Accounts[0]).Inbox.messages.Add(message);
-			ArrayList windows = NativeMethods.FindWindows("MAPIMessageIntercept_");
+			ArrayList windows = NativeMethods.FindWindows("MAPIMessageIntercept_", false);
 			foreach (IntPtr hwnd in windows)
 				PimDatabase.SendCopyData(hwnd, 0, message.entryId);
 			return windows.Count;

@@ -8,6 +8,7 @@ using System.Collections;
 using System.Runtime.InteropServices;
 using Message = Microsoft.WindowsCE.Forms.Message;
 using MessageWindow = Microsoft.WindowsCE.Forms.MessageWindow;
+using InTheHand.Win32;
 using InTheHand.WindowsCE;
 using InTheHand.WindowsMobile.PocketOutlook;
 using InTheHand.WindowsMobile.PocketOutlook.ContextMenus;
@@ -91,15 +92,15 @@ namespace InTheHand.Device
 		public static int ChooseContextMenuItem(ExtensibleMenu menu, string text, params ItemId[] items)
 		{
 			int reached = 0;
-			Microsoft.Win32.RegistryKey root = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\InTheHand\MenuExtensions");
+			RegistryKey root = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\InTheHand\MenuExtensions");
 			if (root == null) return 0;
 			foreach (string id in root.GetSubKeyNames())
 			{
-				Microsoft.Win32.RegistryKey ext = root.OpenSubKey(id);
+				RegistryKey ext = root.OpenSubKey(id);
 				bool match = object.Equals(ext.GetValue("Menu"), (int)menu) && object.Equals(ext.GetValue(""), text);
 				ext.Close();
 				if (!match) continue;
-				foreach (IntPtr hwnd in NativeMethods.FindWindows("MenuExtension_" + id))
+				foreach (IntPtr hwnd in NativeMethods.FindWindows("MenuExtension_" + id, true))
 				{
 					byte[] data = new byte[items.Length * 8];
 					for (int i = 0; i < items.Length; i++)

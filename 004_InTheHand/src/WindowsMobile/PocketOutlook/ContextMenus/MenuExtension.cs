@@ -176,6 +176,10 @@ namespace InTheHand.WindowsMobile.PocketOutlook.ContextMenus
 			{
 				Unregister(this.applicationLaunchId);
 				this.RegisterTransient();
+				if (this.messageWindow != null)
+				{
+					this.messageWindow.Text = "MenuExtension_" + applicationLaunchId;
+				}
 			}			
 		}
 
