@@ -41,10 +41,10 @@ namespace InTheHand.WindowsCE
 			return m.Msg != WM_QUIT;
 		}
 
-		public static int DispatchMessage(ref MSG msg)
+		public static void DispatchMessage(ref MSG msg)
 		{
 			Message m = Message.Create(msg.hwnd, msg.message, msg.wParam, msg.lParam);
-			return MessageWindow.SendMessage(ref m).ToInt32();
+			MessageWindow.SendMessage(ref m);
 		}
 
 		public static int GetWindowText(IntPtr hwnd, byte[] buffer, int maxCount)

@@ -9,7 +9,6 @@ namespace Microsoft.WindowsCE.Forms
 		public int Msg;
 		public IntPtr WParam;
 		public IntPtr LParam;
-		public IntPtr Result;
 
 		public static Message Create(IntPtr hWnd, int msg, IntPtr wparam, IntPtr lparam)
 		{

@@ -40,11 +40,10 @@ namespace Microsoft.WindowsCE.Forms
 			lock (windows) return (MessageWindow)windows[hwnd];
 		}
 
-		public static IntPtr SendMessage(ref Message m)
+		public static void SendMessage(ref Message m)
 		{
 			MessageWindow w = Find(m.HWnd);
 			if (w != null) Deliver(w, ref m);
-			return m.Result;
 		}
 
 		public static bool PostMessage(ref Message m)

@@ -8,13 +8,8 @@ namespace OpenNETCF.Drawing
 	public enum ContentAlignment2
 	{
 		TopLeft = ContentAlignment.TopLeft,
-		TopCenter = ContentAlignment.TopCenter,
 		TopRight = ContentAlignment.TopRight,
-		MiddleLeft = ContentAlignment.MiddleLeft,
-		MiddleCenter = ContentAlignment.MiddleCenter,
-		MiddleRight = ContentAlignment.MiddleRight,
 		BottomLeft = ContentAlignment.BottomLeft,
-		BottomCenter = ContentAlignment.BottomCenter,
 		BottomRight = ContentAlignment.BottomRight,
 	}
 }

@@ -47,7 +47,7 @@ namespace InTheHand.Device
 		public MessagingAccount(string name)
 		{
 			this.name = name;
-			Inbox = new FolderRecord("Inbox");
+			Inbox = new FolderRecord();
 		}
 
 		public object GetProp(uint tag)
@@ -58,20 +58,17 @@ namespace InTheHand.Device
 
 	internal class FolderRecord : IMAPIFolder, IMAPITable
 	{
-		private string name;
 		private byte[] entryId;
 		public ArrayList messages = new ArrayList();
 
-		public FolderRecord(string name)
+		public FolderRecord()
 		{
-			this.name = name;
 			entryId = MessagingStore.NewEntryId(this);
 		}
 
 		public object GetProp(uint tag)
 		{
-			if (tag == PropertyTags.PR_ENTRYID) return entryId;
-			return tag == PropertyTags.PR_DISPLAY_NAME ? name : null;
+			return tag == PropertyTags.PR_ENTRYID ? entryId : null;
 		}
 
 		public void GetContentsTable(uint flags, out IntPtr table)
@@ -99,7 +96,6 @@ namespace InTheHand.Device
 
 		public object GetProp(uint tag)
 		{
-			if (tag == PropertyTags.PR_ENTRYID) return entryId;
 			if (tag == PropertyTags.PR_BODY) return body;
 			return tag == PropertyTags.PR_SENDER_NAME ? from : null;
 		}

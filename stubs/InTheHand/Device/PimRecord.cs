@@ -10,9 +10,6 @@ namespace InTheHand.Device
 {
 	internal class PimRecord : IComSlots
 	{
-		private static readonly string[] getNames = { "Subject", "Location", "Categories", "Start", "Duration", "End", "AllDayEvent", "BusyStatus", "Sensitivity", "Body", "Recipients", "MeetingStatus", "ReminderSet", "ReminderSoundFile", "ReminderMinutesBeforeStart", "ReminderOptions" };
-		private static readonly string[] putNames = { "Subject", "Location", "Categories", "Start", "Duration", "End", "AllDayEvent", "BusyStatus", "Sensitivity", "Body", "ReminderSet", "ReminderSoundFile", "ReminderMinutesBeforeStart", "ReminderOptions" };
-
 		public int oid;
 		public ItemType type;
 		public Hashtable props = new Hashtable();
@@ -43,12 +40,6 @@ namespace InTheHand.Device
 
 		public object Call(int slot, object[] args)
 		{
-			if (slot >= 40 && slot <= 100) return Get(getNames[(slot - 40) / 4], Empty(getNames[(slot - 40) / 4]));
-			if (slot >= 104 && slot <= 156)
-			{
-				Set(putNames[(slot - 104) / 4], args[0]);
-				return null;
-			}
 			switch (slot)
 			{
 				case 28:
@@ -57,40 +48,16 @@ namespace InTheHand.Device
 				case 32:
 					if (pattern == null) pattern = new RecurrencePatternRecord(this);
 					return pattern;
-				case 36:
-					return pattern != null;
+				case 52:
+					return Get("Start", DateTime.Today);
+				case 116:
+					Set("Start", args[0]);
+					return null;
 				case 160:
 					Save();
 					return null;
-				case 168:
-					PimDatabase.Delete(this);
-					return null;
-				case 184:
-					return oid;
 			}
 			throw new NotSupportedException("IAppointment slot " + slot + " is not supported by the device stand-in.");
-		}
-
-		private static object Empty(string name)
-		{
-			switch (name)
-			{
-				case "Start":
-				case "End":
-					return DateTime.Today;
-				case "AllDayEvent":
-				case "ReminderSet":
-					return false;
-				case "Recipients":
-					return null;
-				case "Subject":
-				case "Location":
-				case "Categories":
-				case "Body":
-				case "ReminderSoundFile":
-					return "";
-			}
-			return 0;
 		}
 	}
 

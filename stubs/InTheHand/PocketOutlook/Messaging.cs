@@ -9,18 +9,11 @@ namespace InTheHand.WindowsMobile.PocketOutlook
 	public abstract class Message
 	{
 		internal IMAPIProp message;
-		private ItemId id;
 
 		internal Message(ItemId id)
 		{
-			this.id = id;
 			message = MessagingStore.Open(id.entryId);
 			if (message == null) throw new ArgumentException("No such message.", "id");
-		}
-
-		public ItemId ItemId
-		{
-			get { return id; }
 		}
 
 		public string Body
@@ -106,7 +99,6 @@ namespace InTheHand.WindowsMobile.PocketOutlook.ContextMenus
 	/// <summary>The Pocket Outlook context menus that take extensions.</summary>
 	public enum ExtensibleMenu
 	{
-		Appointment = 1,
 		Contact = 2,
 		Task = 3,
 	}

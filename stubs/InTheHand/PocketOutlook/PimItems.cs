@@ -229,11 +229,6 @@ namespace InTheHand.WindowsMobile.PocketOutlook
 		{
 			return new Appointment();
 		}
-
-		public Appointment this[int index]
-		{
-			get { return new Appointment(Record(index)); }
-		}
 	}
 
 	public class TaskFolder
