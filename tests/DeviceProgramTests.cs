@@ -203,12 +203,13 @@ namespace CheckList.Tests
 		public void AboutRefusesAWrongKey()
 		{
 			MainForm form = NewMain();
-			ConfigManager.username = "Erika Muster";
+			ConfigManager.username = "Max Muster";
+			string owner = null;
 			var shown = UI.Handling(f =>
 			{
 				if (f is DorsaVia.Windows.Forms.PPC.AboutForm)
 				{
-					Assert.Equal("Erika Muster", UI.Get<Label>(f, "ownername_label").Text);
+					owner = UI.Get<Label>(f, "ownername_label").Text;
 					UI.Get<TabControl>(f, "tabControl1").SelectedIndex = 1;
 					UI.Get<TextBox>(f, "regcode_textbox").Text = "abcde";
 					UI.Get<Button>(f, "register_button").PerformClick();
@@ -217,6 +218,7 @@ namespace CheckList.Tests
 				else UI.Answer(f, DialogResult.OK);
 			}, () => UI.Click(form, "MI_about"));
 			Assert.Equal(new[] { "CheckList", "Failed!" }, shown);
+			Assert.Equal("Max Muster", owner);
 			Assert.False(ConfigManager.IsRegistered);
 			ConfigManager.username = "";
 			File.Delete(ConfigFile);

@@ -709,6 +709,9 @@ namespace CheckList_WM
 		void MI_about_Click(object sender, System.EventArgs e)
 		{
 			AboutForm about = new AboutForm("CheckList", ConfigManager.version_long, Resources.dorsaviaicon_VGA, ConfigManager.customversion, ConfigManager.prodid_PL, ConfigManager.IsRegistered ? null : ConfigManager.RPN, ConfigManager.lang, ConfigManager.username);
+			// Full-screen, as the device shows every form: the about form lays itself out and fills in
+			// its texts on this first resize.
+			about.Size = Screen.PrimaryScreen.WorkingArea.Size;
 			about.ShowDialog();
 			if (about.RegCode.Length > 0)
 				ConfigManager.SetRegistrationCode(about.RegCode);
