@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using CheckList_core;
 using Microsoft.Win32;
@@ -69,10 +70,14 @@ namespace CheckList.Tests
 			File.WriteAllText(backup, "'DorsaVia CheckList','5','0'\n'LIST','Restored','',''\n");
 			Assert.True(DataManager.RestoreAllData(backup));
 			Assert.Equal(new[] { "Restored" }, DataManager.GetListNames());
+			File.WriteAllText(backup, "'Other program','1','0'\n");
+			Assert.False(DataManager.RestoreAllData(backup));
+			Assert.Equal(new[] { "Shop" }, DataManager.GetListNames());
 
 			File.WriteAllText(DbFile, "'Other program','1','0'\n'LIST','X','',''\n");
 			Assert.False(DataManager.LoadAllData());
 			Assert.Equal(0, DataManager.GetNumberOfLists());
+			Assert.False((bool)typeof(DataManager).GetField("preventsaving", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
 		}
 	}
 
@@ -112,6 +117,9 @@ namespace CheckList.Tests
 			ConfigManager.LoadConfigData();
 			Assert.True(ConfigManager.firststart);
 			Assert.Equal("IT", ConfigManager.lang);
+			ConfigManager.SetLanguage("ES");
+			ConfigManager.SaveConfigData();
+			Assert.Contains("<language>ES</language>", File.ReadAllText(ConfigFile, Encoding.Unicode));
 			ConfigManager.lang = "EN";
 			File.Delete(ConfigFile);
 		}

@@ -121,11 +121,14 @@ namespace CheckList.Tests
 			Assert.NotNull(DataManager.GetList("Market", ""));
 			Lists(form).SelectedItem = "Market";
 			UI.Click(form, "MI_list_duplicate");
-			Assert.Equal(new object[] { "Market", "Market (Duplicate)" }, Items(Lists(form)));
+			UI.Click(form, "MI_list_duplicate");
+			Assert.Equal(new object[] { "Market", "Market (Duplicate)", "Market (Duplicate) (Duplicate)" }, Items(Lists(form)));
+			Lists(form).SelectedItem = "Market (Duplicate) (Duplicate)";
+			Assert.Equal("Milk", Entries(form));
 			Lists(form).SelectedItem = "Market (Duplicate)";
 			Assert.Equal("Milk", Entries(form));
 			UI.Click(form, "MI_list_remove");
-			Assert.Equal(new object[] { "Market" }, Items(Lists(form)));
+			Assert.Equal(new object[] { "Market", "Market (Duplicate) (Duplicate)" }, Items(Lists(form)));
 			form.Close();
 		}
 

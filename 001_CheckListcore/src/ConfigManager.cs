@@ -351,11 +351,12 @@ namespace CheckList_core
         public static void LoadConfigData()
         {
             FetchOwnerinformation();
+            XmlTextReader loader = null;
 
             try
             {
                 
-                XmlTextReader loader = new XmlTextReader(homepath + dbfile);
+                loader = new XmlTextReader(homepath + dbfile);
                 // Stops the reader from resolving external resources while loading.
                 loader.XmlResolver = null;
 
@@ -471,6 +472,7 @@ namespace CheckList_core
             catch(Exception)
             {
                 firststart = true;
+                if (loader != null) loader.Close();
                
             }
         }

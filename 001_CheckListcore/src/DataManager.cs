@@ -60,8 +60,8 @@ namespace CheckList_core
 
 
         /// <summary>
-        /// LoadAllData clears the current data first, so a failed restore leaves only what was read
-        /// before the error. A successful restore is written back to the normal database file.
+        /// LoadAllData clears the current data first, so a failed restore reads the normal database
+        /// file again. A successful restore is written back to the normal database file.
         /// </summary>
         public static bool RestoreAllData(string fromfile)
         {
@@ -73,7 +73,7 @@ namespace CheckList_core
             bool returnval = LoadAllData();
             homepath = actpath;
             dbfile = actfile;
-            if (returnval) SaveAllData();
+            if (returnval) SaveAllData(); else LoadAllData();
 
             return returnval;
         }
@@ -168,6 +168,7 @@ namespace CheckList_core
                     else
                     {
                         reader.Close();
+                        preventsaving = false;
                         return false;
                     }
                 }
@@ -235,12 +236,13 @@ namespace CheckList_core
 
         /// <summary>
         /// The copy is named "&lt;name&gt; (Duplicate)", with the word translated. Items keep their
-        /// notes and checked state. AddList does not check names, so duplicating twice gives two
-        /// lists with the same name.
+        /// notes and checked state. AddList does not check names, so the word is added again until
+        /// the name is free: duplicating twice gives "&lt;name&gt; (Duplicate) (Duplicate)".
         /// </summary>
         public static void DuplicateList(string listname, string catname)
         {
             string newname = listname + " (" + LanguageManager.GetText("Duplicate") + ")";
+            while (GetList(newname, catname) != null) newname += " (" + LanguageManager.GetText("Duplicate") + ")";
             AddList(newname, catname, GetList(listname, catname).notes + "\n (" + LanguageManager.GetText("Duplicate") + ")");
             ListClass tmplist = GetList(listname, catname);
 
@@ -258,6 +260,7 @@ namespace CheckList_core
         /// </summary>
         public static string PrepareForSave(string str)
         {
+            str = str.Replace("<", "<lt>");
             str = str.Replace("\r", "<r>");
             str = str.Replace("\n", "<n>");
             str = str.Replace("'", "<highcomma>");
@@ -271,6 +274,7 @@ namespace CheckList_core
             str = str.Replace("<n>", "\n");
             str = str.Replace("<highcomma>", "'");
             str = str.Replace("<comma>", ",");
+            str = str.Replace("<lt>", "<");
             return str;
         }
 

@@ -115,7 +115,7 @@ namespace CheckList_core
                     return LanguageManager.GetText("January");
 
                 case 2:
-                    return LanguageManager.GetText("Feburary");
+                    return LanguageManager.GetText("February");
 
                 case 3:
                     return LanguageManager.GetText("March");

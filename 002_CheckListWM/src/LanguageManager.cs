@@ -110,7 +110,7 @@ namespace CheckList_WM
                 case 2:
                     // The key must match the CSV's English column exactly as written, or the
                     // English text is shown.
-                    return LanguageManager.GetText("Feburary");
+                    return LanguageManager.GetText("February");
                 case 3:
                     return LanguageManager.GetText("March");
                 case 4:

@@ -87,7 +87,7 @@ namespace DorsaVia.Products.CheckList.PC {
 				case 1:
 					return GetText("January");
 				case 2:
-					return GetText("Feburary");
+					return GetText("February");
 				case 3:
 					return GetText("March");
 				case 4:
