@@ -46,6 +46,8 @@ namespace CheckList.Tests
 			ext.Click -= handler;
 			Assert.False(MenuExtension.IsApplicationLauncherEnabled(id));
 			Assert.Equal(0, PimDatabase.ChooseContextMenuItem(ExtensibleMenu.Task, "Copy to list", task.ItemId));
+			ext.Click -= handler;
+			ext.Dispose();
 			task.Delete();
 		}
 
@@ -79,6 +81,8 @@ namespace CheckList.Tests
 			MenuExtension loaded = new MenuExtension("CheckListTest");
 			Assert.Equal("Open list", loaded.Text);
 			Assert.Equal("-open", loaded.ApplicationArguments);
+			loaded.EnableApplicationLauncher("CheckListTest", @"\Program Files\CheckList.exe", "-open");
+			Assert.Equal((int)ExtensibleMenu.Contact, Value("CheckListTest", "Menu"));
 			loaded.Dispose();
 			Assert.True(MenuExtension.IsApplicationLauncherEnabled("CheckListTest"));
 

@@ -20,7 +20,6 @@ namespace InTheHand.Win32
 
 		private static string Path(string name)
 		{
-			while (name.Contains(@"\\")) name = name.Replace(@"\\", @"\");
 			return name.Trim('\\');
 		}
 

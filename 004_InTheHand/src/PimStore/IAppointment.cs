@@ -15,14 +15,14 @@ namespace InTheHand.PimStore
         public void ClearRecurrencePattern()
         {
             // This slot takes no arguments and returns nothing.
-            this.Invoke(28);
+            this.Invoke(32);
         }
 
         public void GetRecurrencePattern(out IRecurrencePattern ppRecPattern)
         {
             // A zero pointer means there is no pattern, and null is returned instead of wrapping
             // it.
-            IntPtr ret = (IntPtr)this.PropertyGet(32, InTheHand.Runtime.InteropServices.VarEnum.VT_UNKNOWN);
+            IntPtr ret = (IntPtr)this.PropertyGet(28, InTheHand.Runtime.InteropServices.VarEnum.VT_UNKNOWN);
             if (ret != IntPtr.Zero)
                 ppRecPattern = (IRecurrencePattern)Marshal2.GetTypedObjectForIUnknown(ret, typeof(IRecurrencePattern));
             else

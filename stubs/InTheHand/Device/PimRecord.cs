@@ -43,11 +43,11 @@ namespace InTheHand.Device
 			switch (slot)
 			{
 				case 28:
-					pattern = null;
-					return null;
-				case 32:
 					if (pattern == null) pattern = new RecurrencePatternRecord(this);
 					return pattern;
+				case 32:
+					pattern = null;
+					return null;
 				case 52:
 					return Get("Start", DateTime.Today);
 				case 116:

@@ -149,7 +149,7 @@ namespace InTheHand.WindowsMobile.PocketOutlook.ContextMenus
 
 				// Once the last handler is gone, the window is released and a transient
 				// registration is deleted. Persistent keys stay.
-				if (_Click == null)
+				if (_Click == null && messageWindow != null)
 				{
 					messageWindow.Dispose();
 					messageWindow = null;
@@ -253,7 +253,7 @@ namespace InTheHand.WindowsMobile.PocketOutlook.ContextMenus
 			// A null id returns false. Only the key's existence is checked, not its values.
 			if (applicationLaunchId != null)
 			{
-				RegistryKey reg = Registry.LocalMachine.OpenSubKey(MenuExtension.registryBase + @"\" + applicationLaunchId);
+				RegistryKey reg = Registry.LocalMachine.OpenSubKey(MenuExtension.registryBase + applicationLaunchId);
 				if (reg != null)
 				{
 					reg.Close();
@@ -413,6 +413,11 @@ namespace InTheHand.WindowsMobile.PocketOutlook.ContextMenus
 				{
 					this.text = s.ToString();
 				}
+				s = app.GetValue("Menu");
+				if (s != null)
+				{
+					this.menu = (ExtensibleMenu)(int)s;
+				}
 				app.Close();
 				this.applicationLaunchId = applicationLaunchId;
 			}
@@ -424,14 +429,16 @@ namespace InTheHand.WindowsMobile.PocketOutlook.ContextMenus
 		/// </summary>
 		private static void Unregister(string applicationLaunchId)
 		{
+			RegistryKey root = null;
 			try
 			{
-				RegistryKey root = Registry.LocalMachine.OpenSubKey(registryBase);
+				root = Registry.LocalMachine.OpenSubKey(registryBase);
 				root.DeleteSubKey(applicationLaunchId, true);
 				root.Close();
 			}
 			catch (Exception)
 			{
+				if (root != null) root.Close();
 				throw new ApplicationLauncherEnableException();
 			}
 		}
