@@ -75,6 +75,7 @@ namespace DorsaVia.Products.CheckList.PC {
 				// when the device is absent.
 				if (! rapi.DevicePresent)
 				{
+					rapi.Dispose();
 					DialogResult d=MessageBox.Show(LanguageManagerClass.GetText("Data saving error! Please keep your device connected! Do you want to exit?"), LanguageManagerClass.GetText("Caution!"), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 					if (d == DialogResult.Yes)
 						Application.Exit();
@@ -88,7 +89,13 @@ namespace DorsaVia.Products.CheckList.PC {
 						// copy the file to My Documents
 						rapi.CopyFileToDevice(homepath+dbfile, rapi.GetDeviceSystemFolderPath(SystemFolders.MyDocuments)+"\\"+dbfile, true);
 					else
+					{
 						MessageBox.Show(LanguageManagerClass.GetText("Error connecting to device! Exiting..."), LanguageManagerClass.GetText("Caution!"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						rapi.Dispose();
+						Application.Exit();
+						return false;
+					}
+					rapi.Dispose();
 				}
 			}
 			catch(Exception){
@@ -104,6 +111,7 @@ namespace DorsaVia.Products.CheckList.PC {
 			if (! rapi.DevicePresent)
 			{
 				MessageBox.Show(LanguageManagerClass.GetText("Before starting this desktop program, please connect your device via Microsoft Active Sync."), LanguageManagerClass.GetText("Caution!"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				rapi.Dispose();
 				return false;
 			}
 			else
@@ -119,6 +127,7 @@ namespace DorsaVia.Products.CheckList.PC {
 				else
 				{
 					MessageBox.Show(LanguageManagerClass.GetText("Error connecting to device! Exiting..."), LanguageManagerClass.GetText("Caution!"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					rapi.Dispose();
 					return false;
 				}
 				rapi.Dispose();
@@ -135,9 +144,10 @@ namespace DorsaVia.Products.CheckList.PC {
 			mycats=new ArrayList();
 
 			// read new file
+			StreamReader f=null;
 			try{
 				// open the file in the program directory
-				StreamReader f=new StreamReader(homepath+dbfile);
+				f=new StreamReader(homepath+dbfile);
 
 				// create a String array to split the lines into tokens. MDB tables use a ',' as default split character
 				string splitc=",";
@@ -195,6 +205,7 @@ namespace DorsaVia.Products.CheckList.PC {
 				f.Close();
 			}
 			catch(Exception ex){
+				if (f != null) f.Close();
 				MessageBox.Show(LanguageManagerClass.GetText("Error ready database from device!\n"+ex.ToString()), LanguageManagerClass.GetText("Caution!"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				success = false;
 			}
@@ -208,6 +219,7 @@ namespace DorsaVia.Products.CheckList.PC {
 		/// "a&lt;comma&gt;b&lt;highcomma&gt;s".
 		/// </summary>
 		public static string PrepareForSave(string str){
+			str=str.Replace("<", "<lt>");
 			str=str.Replace("\r", "<r>");
 			str=str.Replace("\n", "<n>");
 			str=str.Replace("'", "<highcomma>");
@@ -216,14 +228,15 @@ namespace DorsaVia.Products.CheckList.PC {
 		}
 
 		/// <summary>
-		/// Reverses PrepareForSave in the opposite order of markers; the quote trimming on load
-		/// happens before this, so restored quotes are kept.
+		/// Reverses PrepareForSave, decoding &lt;lt&gt; last so a marker typed as text comes back
+		/// as typed; the quote trimming on load happens before this, so restored quotes are kept.
 		/// </summary>
 		public static string PrepareFromLoad(string str){
 			str=str.Replace("<r>", "\r");
 			str=str.Replace("<n>", "\n");
 			str=str.Replace("<highcomma>", "'");
 			str=str.Replace("<comma>", ",");
+			str=str.Replace("<lt>", "<");
 			return str;
 		}
 

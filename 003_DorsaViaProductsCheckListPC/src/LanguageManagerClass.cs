@@ -20,9 +20,10 @@ namespace DorsaVia.Products.CheckList.PC {
 			bool success=true;
 			langEN=new ArrayList();
 			langDE=new ArrayList();
+			StreamReader sr=null;
 			try
 			{
-				StreamReader sr=new StreamReader(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("DorsaVia.Products.CheckList.PC.localizations.csv"), System.Text.Encoding.Default);
+				sr=new StreamReader(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("DorsaVia.Products.CheckList.PC.localizations.csv"), System.Text.Encoding.Default);
 				string s;
 				string splitc=";";
 				string[] stra=null;
@@ -36,6 +37,7 @@ namespace DorsaVia.Products.CheckList.PC {
 			}
 			catch(Exception ex)
 			{
+				if (sr != null) sr.Close();
 				MessageBox.Show("Error loading localization! Please contact us at www.dorsavia.com!\n"+ex.ToString());
 				success=false;
 			}
