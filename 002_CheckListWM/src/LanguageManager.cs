@@ -33,11 +33,12 @@ namespace CheckList_WM
             langNL = new ArrayList();
             langIT = new ArrayList();
             langES = new ArrayList();
+            StreamReader strr = null;
             try
             {
                 // Encoding.Default is the device's ANSI code page, so the CSV must be stored in
                 // it.
-                StreamReader strr = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("CheckList_WM.localizations.csv"), Encoding.Default);
+                strr = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("CheckList_WM.localizations.csv"), Encoding.Default);
                 string text = "";
                 string split = ";";
                 string[] parts = null;
@@ -51,6 +52,7 @@ namespace CheckList_WM
             }
             catch (Exception e)
             {
+                if (strr != null) strr.Close();
                 MessageBox.Show("Error loading localization! Please contact us at www.checklist-maker.example!\n" + e.ToString());
                 back = false;
             }

@@ -30,6 +30,7 @@ namespace CheckList_WM
                 t.Complete = lic.ischecked;
                 t.Categories = cat;
                 t.Update();
+                ss.Dispose();
             }
             catch(Exception e)
             {
@@ -114,6 +115,7 @@ namespace CheckList_WM
                     zielFile.WriteByte(zielBuffer[i]);
                 }
                 zielFile.Close();
+                ss.Dispose();
             }
             catch (Exception e)
             {
@@ -131,12 +133,13 @@ namespace CheckList_WM
         {
             Cursor.Current = Cursors.WaitCursor;
             Cursor.Show();
+            FileStream ds = null;
             try
             {
                 string body = "";
                 OutlookSession ss = new OutlookSession();
                 Task t = ss.Tasks.Items.AddNew();
-                FileStream ds = File.OpenRead(filename);
+                ds = File.OpenRead(filename);
                 byte[] data = new byte[ds.Length];
                 // If the stream ends before Length bytes are read, the loop stops and the rest of
                 // the buffer stays zero.
@@ -151,6 +154,7 @@ namespace CheckList_WM
                 t.BodyInk = data;
                 body = t.Body;
                 ds.Close();
+                ss.Dispose();
                 // Splits on CRLF. Text after the last CRLF becomes the final entry. A trailing
                 // CRLF adds no empty entry, but two CRLFs in a row add an entry with an empty
                 // name.
@@ -170,6 +174,7 @@ namespace CheckList_WM
             }
             catch (Exception e)
             {
+                if (ds != null) ds.Close();
                 MessageBox.Show(e.ToString());
             }
             // This runs after the catch, so the wait cursor is cleared even when the import fails.
