@@ -316,7 +316,14 @@ namespace DorsaVia.Windows.Forms.PPC
 				// Every layout method creates a fresh instance of each control and adds new ones
 				// to the form, so the old tab control and top image must be removed first or both
 				// sets would sit on the form at once. Anything typed or selected in the old
-				// controls is lost at this point.
+				// controls is lost at this point. The old controls, menu and input panel are
+				// disposed, and the form's handlers detached, since the layout attaches them again.
+				this.Resize -= new System.EventHandler(this.AboutForm_Resize);
+				this.GotFocus -= new System.EventHandler(this.AboutForm_GotFocus);
+				this.tabControl1.Dispose();
+				this.toplogo_image.Dispose();
+				this.mainMenu1.Dispose();
+				this.inputPanel1.Dispose();
 				this.Controls.Clear();
 				switch (new_orientation)
 				{

@@ -2,7 +2,7 @@
 // The desktop has no such panel: Enabled only records whether it was asked to show.
 namespace Microsoft.WindowsCE.Forms
 {
-	public class InputPanel
+	public class InputPanel : System.ComponentModel.Component
 	{
 		private bool enabled = false;
 
