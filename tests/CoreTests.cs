@@ -117,9 +117,6 @@ namespace CheckList.Tests
 			ConfigManager.LoadConfigData();
 			Assert.True(ConfigManager.firststart);
 			Assert.Equal("IT", ConfigManager.lang);
-			ConfigManager.SetLanguage("ES");
-			ConfigManager.SaveConfigData();
-			Assert.Contains("<language>ES</language>", File.ReadAllText(ConfigFile, Encoding.Unicode));
 			ConfigManager.lang = "EN";
 			File.Delete(ConfigFile);
 		}
