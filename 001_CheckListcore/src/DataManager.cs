@@ -60,8 +60,8 @@ namespace CheckList_core
 
 
         /// <summary>
-        /// LoadAllData clears the current data first, so a failed restore reads the normal database
-        /// file again. A successful restore is written back to the normal database file.
+        /// LoadAllData clears the current data first, so after a failed restore the normal database
+        /// file is read again. A successful restore is written back to the normal database file.
         /// </summary>
         public static bool RestoreAllData(string fromfile)
         {
